@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class colliderBody_Script : MonoBehaviour {
+
+	public static bool isPlayerDestroy;
+}
