@@ -85,6 +85,7 @@ public static class Scenes {
 		var exitPanel = Make("exitPanel", root, false);
 		Label("exit text", exitPanel, "Exit?");
 		(escape.aboutDialog, escape.exitPanel, escape.bikeSelection) = (aboutDialog, exitPanel, bikeSelection);
+		(menu.mainMenu, menu.bikeSelection, menu.aboutDialog) = (mainMenu, bikeSelection, aboutDialog);
 		(mainMenuScript.mainMenu, mainMenuScript.bikeSelection) = (mainMenu, bikeSelection);
 		(back.mainMenu, back.bikeSelection) = (mainMenu, bikeSelection);
 		return root;

@@ -105,6 +105,7 @@ public class HelpDialog_Script : MonoBehaviour {
 			if(state == "up"){
 				Time.timeScale = 1;
 				StaticVariables.isHelpRead = true;
+				StaticVariables.levelObject = Instantiate(Resources.Load("Level" + StaticVariables.levelNo)) as GameObject;
 
 
 				setBackgroundImage();

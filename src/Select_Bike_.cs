@@ -94,6 +94,7 @@ public class Select_Bike_ : MonoBehaviour {
 				}
 				if(Input.GetTouch(0).phase == TouchPhase.Ended){
 					endPos = Input.GetTouch(0).position.x;
+					swipe();
 				}
 			}
 			
@@ -106,6 +107,7 @@ public class Select_Bike_ : MonoBehaviour {
 			
 			if(Input.GetMouseButtonUp(0)){
 				endPos = Input.mousePosition.x;
+				swipe();
 			}
 
 		}
@@ -198,6 +200,15 @@ public class Select_Bike_ : MonoBehaviour {
 		}
 
 		return nextBike;
+	}
+	
+	void swipe(){
+		// A swipe to the left brings the next bike, one to the right the previous; a tap does nothing.
+		if(endPos < startPos){
+			moveRight();
+		}else if(endPos > startPos){
+			moveLeft();
+		}
 	}
 	
 	void moveLeft(){
