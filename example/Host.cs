@@ -27,13 +27,13 @@ public static class Host {
 		Input.acceleration = default;
 		Scenes.Register();
 		Application.LoadLevel(0);
-		Engine.Frame();
+		Frames(2);
 	}
 
 	/// <summary>The active object of that name, or null.</summary>
 	public static GameObject Find(string name) => GameObject.scene.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
-	/// <summary>Runs one command's frames, then one more.</summary>
+	/// <summary>Runs one command's frames, then two more, so that what it opens has started.</summary>
 	public static void Do(string line) {
 		var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		float At(int k) => float.Parse(w[k], System.Globalization.CultureInfo.InvariantCulture);
@@ -74,7 +74,7 @@ public static class Host {
 				Console.WriteLine("commands: tap X Y, swipe X1 X2 Y, press NAME, key NAME [N], jump, tilt X, road, wait N");
 				break;
 		}
-		Engine.Frame();
+		Frames(2);
 	}
 
 	static void Frames(int n) {
@@ -101,7 +101,7 @@ public static class Host {
 	}
 
 	static void Show(Transform t, string indent) {
-		var shows = t.GetComponents<Component>().Select(Describe).Where(s => s != "");
+		var shows = t.GetComponents<Component>().Select(c => Describe(c).Trim()).Where(s => s != "");
 		Console.WriteLine(indent + t.name + (shows.Any() ? ": " + string.Join(", ", shows) : ""));
 		foreach (Transform child in t)
 			if (child.gameObject.activeSelf) Show(child, indent + "  ");
@@ -121,7 +121,7 @@ public static class Host {
 				return (area.texture == null ? "" : "texture " + area.texture.name) + (area.max.x == 0 ? "" : $" tap area {area.min.x}..{area.max.x} x {area.min.y}..{area.max.y}");
 			case AudioSource sound: return sound.isPlaying ? "sound playing" : "";
 			case HingeJoint2D joint: return $"motor {joint.motor.motorSpeed:0} torque {joint.motor.maxMotorTorque:0}";
-			case Rigidbody2D body: return $"spin {body.angularVelocity:0}°/s" + (body.velocity.y == 0 ? "" : " pushed up " + body.velocity.y);
+			case Rigidbody2D body: return $"spin {body.angularVelocity + 0:0}°/s" + (body.velocity.y == 0 ? "" : " pushed up " + body.velocity.y);
 			case Button: return "[button]";
 			default: return "";
 		}

@@ -228,14 +228,9 @@ namespace UnityEngine {
 		}
 	}
 
-	/// <summary>The engine's frame: Start, FixedUpdate and physics (while time runs), Update, coroutines, then destruction.</summary>
+	/// <summary>The engine's frame: Start, FixedUpdate and physics (while time runs), Update, coroutines, then destruction, and a new scene 0 if one was asked for.</summary>
 	public static class Engine {
 		public static void Frame() {
-			if (Application.load) {
-				Application.load = false;
-				GameObject.scene.ToList().ForEach(Remove);
-				Application.builder();
-			}
 			var all = GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList();
 			var behaviours = all.OfType<MonoBehaviour>().ToList();
 			Each(behaviours, b => { if (!b.started) { b.started = true; b.Call("Start"); } });
@@ -250,6 +245,11 @@ namespace UnityEngine {
 			foreach (var o in Object.doomed.ToList()) Remove(o);
 			Object.doomed.Clear();
 			Input.before = new HashSet<string>(Input.held);
+			if (Application.load) {
+				Application.load = false;
+				GameObject.scene.ToList().ForEach(Remove);
+				Application.builder();
+			}
 		}
 		static void Each(List<MonoBehaviour> behaviours, Action<MonoBehaviour> call) {
 			foreach (var b in behaviours)
