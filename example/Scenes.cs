@@ -148,7 +148,7 @@ public static class Scenes {
 		var road = Make("road", root);
 		road.tag = "road";
 		road.AddComponent<Collider2D>();
-		var bike = Make("bike", root);
+		var bike = Make("bike body", root);
 		var rider = bike.AddComponent<Bike_Controller>();
 		bike.AddComponent<Bike_Move>();
 		bike.AddComponent<Rigidbody2D>();
