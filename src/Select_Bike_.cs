@@ -69,7 +69,7 @@ public class Select_Bike_ : MonoBehaviour {
 		// A saved index outside 0 to 4 would throw on array; a missing key gives 0.
 		currentIndex = getBike(StaticVariables.bikeKey);
 
-		Camera.main.transform.position =  new Vector2(array[currentIndex],Camera.main.transform.position.y);
+		Camera.main.transform.position =  new Vector3(array[currentIndex],Camera.main.transform.position.y,Camera.main.transform.position.z);
 
 		saveBike(StaticVariables.bikeKey,currentIndex);
 	}
@@ -118,7 +118,7 @@ public class Select_Bike_ : MonoBehaviour {
 			if(Camera.main.transform.position.x <= array[currentIndex]){
 				getBike(currentIndex);
 				setBikeScale(0.01f);
-				Camera.main.transform.position = new Vector2(Camera.main.transform.position.x + 0.3f,Camera.main.transform.position.y);
+				Camera.main.transform.position = new Vector3(Camera.main.transform.position.x + 0.3f,Camera.main.transform.position.y,Camera.main.transform.position.z);
 			}
 		}
 		
@@ -126,7 +126,7 @@ public class Select_Bike_ : MonoBehaviour {
 			if(Camera.main.transform.position.x >= array[currentIndex]){
 				getBike(currentIndex);
 				setBikeScale(0.01f);
-				Camera.main.transform.position = new Vector2(Camera.main.transform.position.x - 0.3f,Camera.main.transform.position.y);
+				Camera.main.transform.position = new Vector3(Camera.main.transform.position.x - 0.3f,Camera.main.transform.position.y,Camera.main.transform.position.z);
 			}
 		}
 	}

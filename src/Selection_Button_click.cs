@@ -52,9 +52,9 @@ public class Selection_Button_click : MonoBehaviour {
 			}
 
 			if(Input.GetMouseButtonUp(0)){
-				// Cleared before applyLogic so every mouse release can trigger again.
-				playOnce = false;
 				applyLogic(Input.mousePosition,"up");
+				// Cleared after applyLogic so every mouse press can trigger again.
+				playOnce = false;
 				checkHitImage(Input.mousePosition,normal);
 			}
 		}
@@ -73,7 +73,7 @@ public class Selection_Button_click : MonoBehaviour {
 	void setLink(){
 		if(linkType == "rate"){
 			// Opens the Play Store page directly through the market scheme.
-			Application.OpenURL("market://details?id=com.obdetro.dirtBikeRace/");
+			Application.OpenURL("market://details?id=com.obdetro.dirtBikeRace");
 		}
 
 

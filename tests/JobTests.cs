@@ -59,10 +59,12 @@ public class JobTests {
 		Start((StaticVariables.bikeKey, "2"));
 		Play("press bike");
 		Assert.Equal(-2.43f, Camera.main.transform.position.x);
+		Assert.Equal(-10f, Camera.main.transform.position.z);
 		Assert.Equal(1.2f, Host.Find("bike3").transform.localScale.x);
 		Play("swipe 800 300 400", "wait 30");
 		Assert.Equal(3, PlayerPrefs.GetInt(StaticVariables.bikeKey));
 		Assert.InRange(Camera.main.transform.position.x, 5.54f, 5.84f);
+		Assert.Equal(-10f, Camera.main.transform.position.z);
 		Play("key Escape");
 		Assert.NotNull(Host.Find("mainMenu"));
 		Race(1);
