@@ -232,7 +232,7 @@ public class Category_Selection : MonoBehaviour {
 			levelArray.Add(levels[i]);
 		}
 		//------------
-		Debug.Log(""+places[StaticVariables.categoryNo]);
+		Debug.Log(places[StaticVariables.categoryNo]);
 		// Slots 2-5 map to array indices 0-3. For example, categoryNo 1 with i=3 gives level 8 at
 		// index 1.
 		for(int i=2;i<=5;i++){
@@ -248,7 +248,7 @@ public class Category_Selection : MonoBehaviour {
 		}
 		// The caller must set categoryNo before this call; it picks the place name and the star
 		// keys.
-		placeName.text=""+places[StaticVariables.categoryNo];
+		placeName.text=places[StaticVariables.categoryNo];
 		setTotStarInLevel();
 		setStarInLevelSelection();
 	}

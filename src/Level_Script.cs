@@ -37,7 +37,7 @@ public class Level_Script : MonoBehaviour {
 
 		Screen.orientation =  ScreenOrientation.Landscape;
 		
-		sounds = ((AudioSource[]) GetComponents<AudioSource>());
+		sounds = GetComponents<AudioSource>();
 		
 		// Expects at least two AudioSource components on this object, or indexing throws.
 		audio1 = sounds[0];

@@ -160,9 +160,9 @@ public class Level_Selection_Script : MonoBehaviour {
 			if(child.transform.gameObject.name != "lock" && child.transform.gameObject.name != "trophy"){
 				levelNumber = child.transform.gameObject;
 				
-				setCup(int.Parse(levelNumber.GetComponent<GUIText>().text.ToString()));
+				setCup(int.Parse(levelNumber.GetComponent<GUIText>().text));
 
-				if(list.Contains(levelNumber.GetComponent<GUIText>().text.ToString())){
+				if(list.Contains(levelNumber.GetComponent<GUIText>().text)){
 					playOnce = false;
 					GetComponent<GUITexture>().texture = normalImage;
 				}else{
@@ -195,8 +195,8 @@ public class Level_Selection_Script : MonoBehaviour {
 			if(state == "up"){
 				foreach (Transform child in transform){
 					if(child.transform.gameObject.name != "lock" && child.transform.gameObject.name != "trophy"){
-						if(!child.gameObject.GetComponent<GUIText>().text.ToString().Equals("")){
-							StaticVariables.levelNo = int.Parse(child.gameObject.GetComponent<GUIText>().text.ToString());
+						if(!child.gameObject.GetComponent<GUIText>().text.Equals("")){
+							StaticVariables.levelNo = int.Parse(child.gameObject.GetComponent<GUIText>().text);
 						}
 					}
 				}

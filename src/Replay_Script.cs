@@ -28,7 +28,7 @@ public class Replay_Script : MonoBehaviour {
 			}
 			
 			if(Input.GetMouseButtonUp(0)){
-				applyLogic((Vector2)Input.mousePosition,"up");
+				applyLogic(Input.mousePosition,"up");
 			}
 		}
 	}
