@@ -100,7 +100,7 @@ public class Category_Selection : MonoBehaviour {
 		int level=1+StaticVariables.categoryNo*5;
 		StaticVariables.levelNo=level;
 		Object.Instantiate(Resources.Load("Helpdialog"));
-		bikeSelection.SetActive(false);;
+		bikeSelection.SetActive(false);
 	}//end
 	//level2 button : START
 	public void btn2Script(){
@@ -108,7 +108,7 @@ public class Category_Selection : MonoBehaviour {
 		if(!isLevelLock(level)){
 		StaticVariables.levelNo=level;
 		Object.Instantiate(Resources.Load("Helpdialog"));
-		bikeSelection.SetActive(false);;
+		bikeSelection.SetActive(false);
 		}
 	}//end
 	//level3 button : START
@@ -117,7 +117,7 @@ public class Category_Selection : MonoBehaviour {
 		if(!isLevelLock(level)){
 		StaticVariables.levelNo=level;
 		Object.Instantiate(Resources.Load("Helpdialog"));
-		bikeSelection.SetActive(false);;
+		bikeSelection.SetActive(false);
 		}
 	}//end
 	//level4 button : START
@@ -126,7 +126,7 @@ public class Category_Selection : MonoBehaviour {
 		if(!isLevelLock(level)){
 		StaticVariables.levelNo=level;
 		Object.Instantiate(Resources.Load("Helpdialog"));
-		bikeSelection.SetActive(false);;
+		bikeSelection.SetActive(false);
 		}
 	}//end
 	//level5 button : START
@@ -135,7 +135,7 @@ public class Category_Selection : MonoBehaviour {
 		if(!isLevelLock(level)){
 		StaticVariables.levelNo=level;
 		Object.Instantiate(Resources.Load("Helpdialog"));
-		bikeSelection.SetActive(false);;
+		bikeSelection.SetActive(false);
 		}
 	}//end
 	//-----------------------------------
@@ -286,7 +286,6 @@ public class Category_Selection : MonoBehaviour {
 		}
 	}
 	private string getLevel(){
-		string levelKeys=PlayerPrefs.GetString(Key,string.Empty);
-		return levelKeys;
+		return PlayerPrefs.GetString(Key,string.Empty);
 	}
 }

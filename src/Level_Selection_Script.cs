@@ -137,9 +137,8 @@ public class Level_Selection_Script : MonoBehaviour {
 		//Check level is empty or not
 		
 		if(level.Equals("")){
-			this.level = "1";
+			level = "1";
 			saveLevel(Key,"1");
-			level = this.level;
 		}
 		
 		string[] levels = level.Split(',');
