@@ -13,7 +13,7 @@ public class MainMenu_Script : MonoBehaviour {
 	void Start () {
 		runOnce = false;
 
-		// Puts the camera on the first bike slot, array[0] in Select_Bike_.
+		// Puts the camera on the first bike slot, bikePositions[0] in Select_Bike_.
 		Camera.main.transform.position = new Vector3(-17.9f ,-0.9892097f ,-10);
 
 		Screen.orientation = ScreenOrientation.Landscape;

@@ -9,7 +9,7 @@ public class Select_Bike_ : MonoBehaviour {
 	private int index;
 
 	/// <summary>
-	/// Index 0 to 4 into array and bike1 to bike5; it is also saved under bikeKey.
+	/// Index 0 to 4 into bikePositions and bike1 to bike5; it is also saved under bikeKey.
 	/// </summary>
 	public static int currentIndex;
 
@@ -43,7 +43,7 @@ public class Select_Bike_ : MonoBehaviour {
 
 	private int noOfBike = 5;
 
-	private float[] array = new float[5];
+	private float[] bikePositions = new float[5];
 
 	private int scrollIndex = 20;
 
@@ -61,15 +61,15 @@ public class Select_Bike_ : MonoBehaviour {
 
 		disableSnow();
 		
-		Camera.main.transform.position =  new Vector3(array[currentIndex],Camera.main.transform.position.y,Camera.main.transform.position.z);
+		Camera.main.transform.position =  new Vector3(bikePositions[currentIndex],Camera.main.transform.position.y,Camera.main.transform.position.z);
 
 	}
 
 	void showSelectedBike(){		
-		// A saved index outside 0 to 4 would throw on array; a missing key gives 0.
+		// A saved index outside 0 to 4 would throw on bikePositions; a missing key gives 0.
 		currentIndex = getBike(StaticVariables.bikeKey);
 
-		Camera.main.transform.position =  new Vector3(array[currentIndex],Camera.main.transform.position.y,Camera.main.transform.position.z);
+		Camera.main.transform.position =  new Vector3(bikePositions[currentIndex],Camera.main.transform.position.y,Camera.main.transform.position.z);
 
 		saveBike(StaticVariables.bikeKey,currentIndex);
 	}
@@ -115,7 +115,7 @@ public class Select_Bike_ : MonoBehaviour {
 		// Each frame steps the camera 0.3 units until it passes the target slot, growing the bike
 		// by 0.01 each step.
 		if(front){
-			if(Camera.main.transform.position.x <= array[currentIndex]){
+			if(Camera.main.transform.position.x <= bikePositions[currentIndex]){
 				getBike(currentIndex);
 				setBikeScale(0.01f);
 				Camera.main.transform.position = new Vector3(Camera.main.transform.position.x + 0.3f,Camera.main.transform.position.y,Camera.main.transform.position.z);
@@ -123,7 +123,7 @@ public class Select_Bike_ : MonoBehaviour {
 		}
 		
 		if(back){
-			if(Camera.main.transform.position.x >= array[currentIndex]){
+			if(Camera.main.transform.position.x >= bikePositions[currentIndex]){
 				getBike(currentIndex);
 				setBikeScale(0.01f);
 				Camera.main.transform.position = new Vector3(Camera.main.transform.position.x - 0.3f,Camera.main.transform.position.y,Camera.main.transform.position.z);
@@ -251,10 +251,10 @@ public class Select_Bike_ : MonoBehaviour {
 
 	void addPointsInArray(){
 		// Camera x for each bike slot, in bike order.
-		array[0]= -17.9f;
-		array[1]= -10.4f;
-		array[2]= -2.43f;
-		array[3]= 5.54f;
-		array[4]= 14.25f;
+		bikePositions[0]= -17.9f;
+		bikePositions[1]= -10.4f;
+		bikePositions[2]= -2.43f;
+		bikePositions[3]= 5.54f;
+		bikePositions[4]= 14.25f;
 	}
 }
