@@ -216,7 +216,7 @@ public class Category_Selection : MonoBehaviour {
 		for(int j=1;j<=5;j++){
 				starCounter=starCounter+PlayerPrefs.GetInt("Star"+(j+i*5),0);
 			}
-			starCounterText[i].text=starCounter+"/"+"15";
+			starCounterText[i].text=starCounter+"/15";
 		}
 	}
 	private void lockLevel(){
